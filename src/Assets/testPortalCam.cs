@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class testPortalCam : MonoBehaviour {
+
+	public Transform refCam;
+
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		transform.rotation = refCam.rotation;
+		this.transform.rotation = refCam.rotation;	
+	}
+}
