@@ -364,7 +364,7 @@ public class Jobs
 		Assert.False(drops.audio.isPlaying);
 		contextualEffects.currentRoom = "cave";
 		Frames(30);
-		Assert.Contains(drops.audio.clip, drops.drops);
+		Assert.True(drops.audio.isPlaying && drops.drops.Contains(drops.audio.clip));
 
 		Transform player = Player().transform;
 		AudioSource splash = Make("surface", "AudioSource").AddComponent<waterSurfaceSound>().audio;
