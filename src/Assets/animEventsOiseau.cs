@@ -31,7 +31,7 @@ public class animEventsOiseau : MonoBehaviour
 
 		else if(animator.GetCurrentAnimatorStateInfo(0).IsName("ouvreBec") && startsAnimBec)
 		{
-			Transform go = Instantiate(Key, worm.position + new Vector3(0.7f, 0f, 0.7f), Random.rotation) as Transform;
+			Instantiate(Key, worm.position + new Vector3(0.7f, 0f, 0.7f), Random.rotation);
 			startsAnimBec = false;
 		}
 	}
