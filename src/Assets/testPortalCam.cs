@@ -13,6 +13,5 @@ public class testPortalCam : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		transform.rotation = refCam.rotation;
-		this.transform.rotation = refCam.rotation;	
 	}
 }
